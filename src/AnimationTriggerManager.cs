@@ -464,7 +464,7 @@ public class AnimationTriggerManager : MonoBehaviour {
 	/// </summary>
 	public void ShowLevel10Obstacles(){
 		level10Objects.rotatingBrick.GetComponent<SpriteRenderer> ().enabled = true;
-		level10Objects.rotatingBrick.GetComponent<RotateBlockAroundBrick> ().RotateSpeed = 0f;
+		level10Objects.rotatingBrick.GetComponent<testAddForce> ().RotateSpeed = 0f;
 		level10Objects.stillBrick.GetComponent<SpriteRenderer> ().enabled = true;
 	}
 	/// <summary>
@@ -473,7 +473,7 @@ public class AnimationTriggerManager : MonoBehaviour {
 	public void HideLevel10Obstacles(){
 		level10Objects.rotatingBrick.GetComponent<SpriteRenderer> ().enabled = false;
 		level10Objects.stillBrick.GetComponent<SpriteRenderer> ().enabled = false;
-		level10Objects.rotatingBrick.GetComponent<RotateBlockAroundBrick> ().RotateSpeed = 0.8f;
+		level10Objects.rotatingBrick.GetComponent<testAddForce> ().RotateSpeed = 0.8f;
 	}
 
 	/// <summary>

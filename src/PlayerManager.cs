@@ -737,7 +737,7 @@ public class PlayerManager : MonoBehaviour
         GetComponent<PlayerOxygenBar>().FillOxygen();
         // On this level of the first world oxygen does not drain at the start.
         if (GameManager.instance.currentWorld
-            == GameManager.World.world1 && GameManager.instance.currentLevel == 7)
+            == GameManager.World.classic && GameManager.instance.currentLevel == 7)
         {
             GetComponent<PlayerOxygenBar>().StopDepletingOxygen();
         }
