@@ -219,9 +219,15 @@ public static class DemoScene
 		Add<ObstacleObjectTriggersScript>(Trap<Animator>("L4ballAnim").gameObject);
 		Trap<Transform>("L2spikeThatFollowsPlayer").localPosition = new Vector3(2.424f, 0.436f, 0);
 		Obj("FollowerSpike", Obj("FollowerSpikeHolder", Trap<Transform>("L2spikeThatFollowsPlayer")).transform);
+		Trap<Transform>("W1LEndteleportPosRate").localPosition = new Vector3(2f, 1f, 0);
+		Trap<Transform>("W1LEndteleportPosMainMeu").localPosition = new Vector3(-2f, 1f, 0);
 		Trap<Animation>("L8brickSpikeFall").transform.localPosition = new Vector3(-2.3f, 1.2f, 0);
 		Add<AnimateExtraLongSpike>(Trap<Animation>("L9extraLongSpike").gameObject);
-		Add<PressingButtonScript>(Trap<Animation>("W2L8brickWithButtonAnim").transform.GetChild(0).gameObject).pressedOffset = new Vector3(0, -0.05f, 0);
+		GameObject button = Trap<Animation>("W2L8brickWithButtonAnim").transform.GetChild(0).gameObject;
+		button.name = "W2L8Button";
+		button.tag = "Untagged";
+		button.GetComponent<PolygonCollider2D>().enabled = true;
+		Add<PressingButtonScript>(button).pressedOffset = new Vector3(0, -0.05f, 0);
 		Add<WaterVerticalFollow>(Trap<GameObject>("L_6waterVerticalFollow")).Also(w => { w.speed = 0.5f; w.offestY = -0.3f; });
 		Add<BoxCollider2D>(Trap<Animation>("L_7sideWallFallAnim").gameObject).enabled = false;
 

@@ -148,11 +148,11 @@ public static class Host
 			if (value == null)
 				return "null";
 			Type t = value.GetType();
-			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 			FieldInfo f = t.GetField(member, any);
 			PropertyInfo p = f == null ? t.GetProperty(member, any) : null;
 			value = f != null ? f.GetValue(value) : p != null ? p.GetValue(value)
-				: value is GameObject go ? go.GetComponents(typeof(Component)).FirstOrDefault(c => c.GetType().Name == member) : throw new ArgumentException("no member " + member);
+				: value is GameObject go ? go.GetComponents(typeof(Component)).FirstOrDefault(c => c.GetType().Name == member) : "no member " + member;
 		}
 		return value is UnityEngine.Object o ? (o ? o.name : "null") : value is System.Collections.ICollection c ? c.Count + " items" : value?.ToString() ?? "null";
 	}

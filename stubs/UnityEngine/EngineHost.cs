@@ -147,7 +147,7 @@ namespace UnityEngine
 					Awaken(comp);
 				else if (comp.awoken && comp is Behaviour b && b.enabled)
 				{
-					coroutines.ForEach(c => c.done |= c.owner == comp);
+					coroutines.ForEach(c => c.done |= ReferenceEquals(c.owner, comp));
 					Call(comp, "OnDisable", null);
 				}
 			}
@@ -162,9 +162,13 @@ namespace UnityEngine
 		{
 			if (obj == null)
 				return;
+			obj.destroyed = !(obj is GameObject || obj is Component);
 			GameObject go = obj as GameObject;
-			Component[] comps = go != null ? Tree(go).ToArray() : new[] { (Component)obj };
-			if (go != null && go.activeInHierarchy)
+			bool whole = go is object;
+			if (obj.destroyed)
+				return;
+			Component[] comps = whole ? Tree(go).ToArray() : new[] { (Component)obj };
+			if (whole && go.activeInHierarchy)
 				go.SetActive(false);
 			else if (obj is Behaviour b && b.enabled && b.awoken && b.gameObject.activeInHierarchy)
 				Call(b, "OnDisable", null);
@@ -173,9 +177,9 @@ namespace UnityEngine
 				if (comp.awoken)
 					Call(comp, "OnDestroy", null);
 				comp.destroyed = true;
-				comp.gameObject.destroyed |= go != null;
+				comp.gameObject.destroyed |= whole;
 			}
-			if (go != null)
+			if (whole)
 			{
 				go.transform.parent?.children.Remove(go.transform);
 				objects.RemoveAll(o => o.destroyed);
@@ -192,7 +196,7 @@ namespace UnityEngine
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
 
 		static void RunInvokes()
 		{
