@@ -52,7 +52,11 @@ public static class Host
 				EngineHost.Print(Help);
 				return true;
 		}
+		// A scene loaded at the end of the frame starts its scripts in the next one.
+		int loads = EngineHost.ScenesLoaded;
 		EngineHost.Frame();
+		if (loads != EngineHost.ScenesLoaded)
+			EngineHost.Frame();
 		return !Application.quitRequested;
 	}
 

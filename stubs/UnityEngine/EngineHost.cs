@@ -27,6 +27,7 @@ namespace UnityEngine
 		public static readonly List<string> Output = new List<string>();
 		public static Action<string> Printer = Console.WriteLine;
 		public static IEnumerable<GameObject> Objects => objects;
+		public static int ScenesLoaded { get; private set; }
 
 		public static void Print(string line)
 		{
@@ -37,6 +38,7 @@ namespace UnityEngine
 		/// <summary>Builds a registered scene: its objects are created first, then awakened.</summary>
 		public static void LoadScene(int index)
 		{
+			ScenesLoaded++;
 			loading = true;
 			Scenes[index]();
 			loading = false;
