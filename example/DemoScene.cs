@@ -154,7 +154,7 @@ public static class DemoScene
 		Add<Rigidbody2D>(ball).bodyType = RigidbodyType2D.Kinematic;
 		Add<BoxCollider2D>(ball).size = new Vector2(0.1f, 0.1f);
 		Add<SpriteRenderer>(ball);
-		Add<PongBallScript>(ball).Also(b => { b.forceX = 1.5f; b.forceY = 3f; });
+		Add<PongBallScript>(ball);
 		GameObject bullet = Obj("CannonBullet", prefabs);
 		bullet.tag = "Obstacle";
 		Add<Rigidbody2D>(bullet).bodyType = RigidbodyType2D.Kinematic;
@@ -195,6 +195,8 @@ public static class DemoScene
 		player.constantForceJump = 0.6f;
 		player.constantForceModifyTime = 0.4f;
 		player.ballPrefab = ball;
+		player.ballForceX = 1.5f;
+		player.ballForceY = 3f;
 		player.realParent = gameplay;
 
 		// Traps: one object per field of AnimationTriggerManager, in its level.

@@ -1,19 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// A ball fired from the paddle. A brick it hits is hidden, loses its collider and is recorded so
-/// that AnimationTriggerManager.ResetAll can restore it. Its "PongBall" tag kills the player.
+/// A ball fired from the paddle with the player's ballForceX and ballForceY. A brick it hits is
+/// hidden, loses its collider and is recorded so that AnimationTriggerManager.ResetAll can restore
+/// it. Its "PongBall" tag kills the player.
 /// </summary>
 public class PongBallScript : MonoBehaviour
 {
-	public float forceX;
-	public float forceY;
-
 	public void AddForceAndBegin ()
 	{
+		PlayerManager player = GameManager.instance.player.GetComponent<PlayerManager>();
 		Rigidbody2D rb = GetComponent<Rigidbody2D>();
 		rb.bodyType = RigidbodyType2D.Dynamic;
-		rb.AddForce(new Vector2(forceX, forceY), ForceMode2D.Impulse);
+		rb.AddForce(new Vector2(player.ballForceX, player.ballForceY), ForceMode2D.Impulse);
 	}
 
 	void OnCollisionEnter2D (Collision2D collision)
