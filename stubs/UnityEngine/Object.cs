@@ -140,8 +140,11 @@ namespace UnityEngine
 		/// <summary>Finds an active object by name.</summary>
 		public static GameObject Find(string name) => EngineHost.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
+		/// <summary>Calls the method on every script of an active object.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!activeInHierarchy)
+				return;
 			foreach (Component comp in components.ToArray())
 				if (comp is MonoBehaviour)
 					EngineHost.Call(comp, methodName, value);
