@@ -49,7 +49,7 @@ namespace UnityEngine
 		public static void DeleteAll() => values.Clear();
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public static class Input
 	{

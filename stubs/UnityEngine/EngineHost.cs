@@ -164,11 +164,14 @@ namespace UnityEngine
 		{
 			if (obj == null)
 				return;
-			obj.destroyed = !(obj is GameObject || obj is Component);
+			if (!(obj is GameObject || obj is Component))
+			{
+				// An asset, such as a texture: it only stops existing.
+				obj.destroyed = true;
+				return;
+			}
 			GameObject go = obj as GameObject;
 			bool whole = go is object;
-			if (obj.destroyed)
-				return;
 			Component[] comps = whole ? Tree(go).ToArray() : new[] { (Component)obj };
 			if (whole && go.activeInHierarchy)
 				go.SetActive(false);

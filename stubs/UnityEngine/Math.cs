@@ -46,7 +46,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
@@ -116,7 +115,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Sin(float f) => (float)Math.Sin(f);

@@ -76,7 +76,7 @@ namespace UnityEngine
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 	}
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+	public enum TextureFormat { RGB24 = 3 }
 
 	public class Texture2D : Texture
 	{
