@@ -221,6 +221,18 @@ public static class DemoScene
 		Add<ObstacleObjectTriggersScript>(Trap<Animator>("L4ballAnim").gameObject);
 		Trap<Transform>("L2spikeThatFollowsPlayer").localPosition = new Vector3(2.424f, 0.436f, 0);
 		Obj("FollowerSpike", Obj("FollowerSpikeHolder", Trap<Transform>("L2spikeThatFollowsPlayer")).transform);
+		// Traps that a reset puts back start where it puts them.
+		Trap<GameObject>("L2brick1").transform.localPosition = new Vector3(-0.356f, -0.454f, 0);
+		Trap<GameObject>("L2brick2").transform.localPosition = new Vector3(0.535f, 0.147f, 0);
+		Trap<GameObject>("L2brick3").transform.localPosition = new Vector3(1.426f, 0.747f, 0);
+		Trap<Animation>("L9extraLongSpike").transform.position = new Vector3(-0.723f, 0.8836533f, 0);
+		Trap<Animation>("L9spikeLeftToRight").transform.GetChild(0).localPosition = new Vector3(-0.03f, 2.22f, 0);
+		Trap<Animation>("W2L7centerPipePlatformLeftAnim").transform.localPosition = new Vector3(0.99f, -0.4f, 0);
+		Trap<Animation>("W2L7centerPipePlatformRightAnim").transform.localPosition = new Vector3(1.3f, -0.4f, 0);
+		Trap<Animation>("W2L8ballWithSpikeAnim").transform.localPosition = new Vector3(5.620999f, 1.543f, 0);
+		Trap<Animation>("W2L8brickWithButtonAnim").transform.localPosition = new Vector3(2.04f, 1.057f, 0);
+		Trap<Animation>("W1L5brickThatBlocksEntranceAnim").transform.localPosition = new Vector3(-0.4999995f, 2.075f, 0);
+		Trap<LaserCollissionHandler>("W1L5redLaser").spikesFromTop.transform.localPosition = new Vector3(0.39f, 2.22f, 0);
 		Trap<Transform>("W1LEndteleportPosRate").localPosition = new Vector3(2f, 1f, 0);
 		Trap<Transform>("W1LEndteleportPosMainMeu").localPosition = new Vector3(-2f, 1f, 0);
 		Trap<Animation>("L8brickSpikeFall").transform.localPosition = new Vector3(-2.3f, 1.2f, 0);
@@ -307,7 +319,7 @@ public static class DemoScene
 			return new List<GameObject>();
 		if (!typeof(UnityEngine.Object).IsAssignableFrom(t))
 			return null;
-		bool trigger = f.Name.EndsWith("Trigger") && t == typeof(GameObject);
+		bool trigger = f.Name.Contains("Trigger") && t == typeof(GameObject);
 		string name = prefix + (trigger ? TriggerName(prefix, f.Name) : f.Name);
 		GameObject go = Obj(name, level);
 		if (trigger)

@@ -280,6 +280,7 @@ public class AnimationTriggerManager : MonoBehaviour {
 
 		//==Level 10 ==
 		level10Objects.topSpikeTrigger.SetActive(true);
+		level10Objects.groundSpikesTrigger.SetActive(true);
 		level10Objects.topSpike.transform.GetChild(0).transform.localPosition = Vector3.zero;
 		HideLevel10Obstacles ();
 

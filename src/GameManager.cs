@@ -120,8 +120,12 @@ public class GameManager : MonoBehaviour
 	public void OnClick1LifeMode()
 	{
 		UIManager._instance.GoToMainGameplayScreenFromMainMenuScreen();
-		// Only the local field changes; LivesManager still holds its own count.
 		currentLives = 1;
+		LivesManager.instance.currentLives = currentLives;
+		for(int i = currentLives; i < LivesManager.instance.livesBarParent.transform.childCount; i++)
+		{
+			LivesManager.instance.livesBarParent.transform.GetChild(i).gameObject.SetActive(false);
+		}
 	}
 
 	public void LoadNextLevel ()

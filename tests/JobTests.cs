@@ -48,6 +48,11 @@ public class JobTests : GameTest
 		Assert.Equal("True", Show("MainMenuScreen.activeSelf"));
 		Do("call GameManager.OnClick1LifeMode");
 		Assert.Equal("True", Show("WorldSelectionScreen.activeSelf"));
+		Assert.Equal(1, LivesManager.instance.currentLives);
+		Assert.False(LivesManager.instance.livesBarParent.transform.GetChild(1).gameObject.activeSelf);
+		Play();
+		Die();
+		Assert.Equal("True", Show("GameOverScreen.activeSelf"));
 	}
 
 	[Fact]

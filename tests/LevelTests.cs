@@ -11,7 +11,7 @@ public class LevelTests : GameTest
 	[InlineData("classic", 2, "L3StartRotatingBrick", "AnimationTriggerManager.level3Objects.currentTriggersActivated")]
 	[InlineData("classic", 3, "L4SpikeWallShowsUp", "L4fallingWallAnim.Animator.state")]
 	[InlineData("classic", 4, "L5RateButton", "L5RateButton.activeSelf")]
-	[InlineData("classic", 4, "L10TopSpike", "L10TopSpike.activeSelf")]
+	[InlineData("classic", 4, "L10GroundSpikes", "L10GroundSpikes.activeSelf")]
 	[InlineData("classic", 5, "L6SpikeBottom3", "L6spikeAnimBottom3Spike.PolygonCollider2D.enabled")]
 	[InlineData("classic", 5, "L_6ShowHiddenPath", "L_6hiddenPathParent.activeSelf")]
 	[InlineData("classic", 6, "L_7SideWallFall", "L_7sideWallFallAnim.BoxCollider2D.enabled")]

@@ -1,4 +1,4 @@
-// Stand-in for Unity Analytics (UnityEngine.Analytics): an event is printed and kept in Events.
+// Stand-in for Unity Analytics (UnityEngine.Analytics): an event is printed on the host's output and answers Ok.
 using System.Collections.Generic;
 using System.Linq;
 
