@@ -206,6 +206,7 @@ public class AnimationTriggerManager : MonoBehaviour {
 		//== Level 3 ==
 		//Floating Platforms
 		level3Objects.rotatingBrick.GetComponent<Target>().ResetPosition();
+		CancelInvoke ("WallFallAnim");
 		level3Objects.floatingPlatformsAnim.Play("Default");
 
 
@@ -276,6 +277,7 @@ public class AnimationTriggerManager : MonoBehaviour {
 		level8Objects.makeSpikeFollowPlayerTrigger.SetActive (false);
 		level8Objects.brickSpikeFallTrigger.SetActive (true);
 		level8Objects.spikeThatFollowsPlayer.transform.localPosition = Vector3.zero;
+		level8Objects.brickSpikeFall.Stop ();
 		level8Objects.brickSpikeFall.transform.position = level8Objects.brickSpikeFallStartPos;
 
 		//==Level 10 ==

@@ -132,6 +132,8 @@ public class CannonBulletScript : MonoBehaviour
 			return;
 
 		moveSideWays = false;
+		moveUpwards = false;
+		CancelInvoke ();
 		GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
 		falling = true;
 		GetComponent<Rigidbody2D>().AddForce(new Vector2(-2f, 0.5f), ForceMode2D.Impulse);

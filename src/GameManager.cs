@@ -285,6 +285,8 @@ public class GameManager : MonoBehaviour
 
 	public void SelfDestruct ()
 	{
+		if(numDestroyedBlocks > 0)
+			return;
 		StartCoroutine(StartFallingBricks());
 		StartCoroutine(HideEndText());
 		// A very long duration keeps the shake running through the whole collapse.

@@ -82,8 +82,7 @@ public class LivesManager : MonoBehaviour
 
 	public bool CheckIfLivesLeft()
 	{
-		// Only exactly zero counts as out, so a negative count reads as lives left.
-		if(currentLives == 0)
+		if(currentLives <= 0)
 		{
 			return false;
 		}

@@ -74,6 +74,8 @@ public class NativeShare : MonoBehaviour
         Sprite tempSprite = Sprite.Create(_screenShot, new Rect(0, 0, resWidth, resHeight), new Vector2(0, 0));
         imagePath = screenShotPath;
         ShareImage();
+        Destroy(tempSprite);
+        Destroy(_screenShot);
         characterForSharing.SetActive(false);
     }
 

@@ -190,6 +190,7 @@ public class PlayerManager : MonoBehaviour
         {
             jumpPressedButNotJumped = false;
             rb.velocity = new Vector2(rb.velocity.x, jumpForce);
+            lastGroundedTime = 0;
             stoppedJumping = false;
             SoundManager._instance.PlayCharacterActionClip(SoundManager._instance.jumpSound);
         }
@@ -354,6 +355,7 @@ public class PlayerManager : MonoBehaviour
             if (grounded || lastGroundedTime > 0)
             {
                 rb.velocity = new Vector2(rb.velocity.x, jumpForce);
+                lastGroundedTime = 0;
                 stoppedJumping = false;
                 SoundManager._instance.PlayCharacterActionClip(SoundManager._instance.jumpSound);
 

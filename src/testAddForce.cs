@@ -91,7 +91,7 @@ public class testAddForce : MonoBehaviour
             if (RotateSpeed > 5)
                 RotateSpeed = 5;
 
-            if (_angle < 1.6)
+            if (Mathf.Atan2(Mathf.Sin(_angle), Mathf.Cos(_angle)) < 1.6)
             {
                 box.position = new Vector2(transform.position.x - diffY, transform.position.y + diffX);
             }

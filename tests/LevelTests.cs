@@ -16,6 +16,7 @@ public class LevelTests : GameTest
 	[InlineData("classic", 5, "L_6ShowHiddenPath", "L_6hiddenPathParent.activeSelf")]
 	[InlineData("classic", 6, "L_7SideWallFall", "L_7sideWallFallAnim.BoxCollider2D.enabled")]
 	[InlineData("classic", 7, "L8BrickSpikeFall", "L8BrickSpikeFall.activeSelf")]
+	[InlineData("classic", 7, "L8BrickSpikeFall", "AnimationTriggerManager.level8Objects.brickSpikeFall.isPlaying")]
 	[InlineData("classic", 8, "W1LEndTeleportMainMenu", "W1LEndspikeMainMenuAnim.Animation.isPlaying")]
 	[InlineData("new", 5, "L9SpikeFromGround", "L9SpikeFromGround.activeSelf")]
 	[InlineData("new", 7, "W2L7SpikeFromLeft", "W2L7spikeFromLeft.Animation.isPlaying")]
@@ -100,9 +101,14 @@ public class LevelTests : GameTest
 
 		Do("trigger Character Finish FinishTag", "trigger Character L_7StartShootingCannon", "wait 1.1");
 		Transform cannon = AnimationTriggerManager.instance.level7NewObjects.cannon.transform;
+		Transform risingBullet = cannon.GetChild(cannon.childCount - 1);
+		Do("trigger CannonBullet(Clone) Brick");
+		Vector3 fallen = risingBullet.position;
+		Do("wait 1.5");
 		Transform bullet = cannon.GetChild(cannon.childCount - 1);
 		Assert.Equal("CannonBullet(Clone)", bullet.name);
 		Do("wait 2.5");
+		Assert.Equal(fallen, risingBullet.position);
 		Assert.Equal(3f, bullet.position.x, 2);
 		Assert.Equal(RigidbodyType2D.Dynamic, bullet.GetComponent<Rigidbody2D>().bodyType);
 		Do("trigger Character CannonBullet(Clone)", "wait 1");
@@ -202,6 +208,8 @@ public class LevelTests : GameTest
 		Assert.Equal(0f, ball.RotateSpeed);
 		Do("call GameManager.RestartAtSameLevel");
 		Assert.Equal(0.8f, ball.RotateSpeed);
+		Do("wait 7.5", "collide L10rotatingBrick LeftPivot BallGameLeftTrigger");
+		Assert.True(ball.box.position.x < ball.transform.position.x);
 	}
 
 	[Fact]

@@ -92,6 +92,8 @@ public class RuleTests : GameTest
 		Assert.False(Player.grounded);
 		Do("call PlayerManager.JumpButtonDown");
 		Assert.Equal(4.2f, Body.velocity.y);
+		Do("call PlayerManager.JumpButtonUp", "call PlayerManager.JumpButtonDown");
+		Assert.True(Body.velocity.y < 4.2f);
 		DemoScene.Start();
 		Play();
 		WalkOffTheEdge();
