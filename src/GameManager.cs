@@ -169,7 +169,7 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
-	public void GameOveGameManager(float _shakeDuration)
+	public void GameOverGameManager(float _shakeDuration)
 	{
 		// Static, so this count survives scene reloads.
 		noOfTimesDieBeforeWatchingAd++;

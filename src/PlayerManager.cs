@@ -501,7 +501,7 @@ public class PlayerManager : MonoBehaviour
             GetComponent<Rigidbody2D>().AddForce(new Vector2(0.3f, -1.2f), ForceMode2D.Impulse);
         }
 
-        GameManager.instance.GameOveGameManager(0.0f);
+        GameManager.instance.GameOverGameManager(0.0f);
     }
     public void OnTriggerEnter2D(Collider2D collision)
     {
@@ -710,7 +710,7 @@ public class PlayerManager : MonoBehaviour
             rotate = true;
         }
 
-        GameManager.instance.GameOveGameManager(0.25f);
+        GameManager.instance.GameOverGameManager(0.25f);
 
     }
     #endregion

@@ -159,7 +159,7 @@ public class JobTests : GameTest
 		Assert.Equal("True", Show("ContinueButton.activeSelf"));
 		Assert.Equal("True", Show("WatchAdIcon.activeSelf"));
 		Assert.True(GameManager.instance.isGameOver);
-		Do("call GameManager.GameOveGameManager 0.25", "wait 1");
+		Do("call GameManager.GameOverGameManager 0.25", "wait 1");
 		Assert.True(GameManager.instance.isGameOver);
 		Assert.Equal("False", Show("MainGameplayScreen.activeSelf"));
 	}
