@@ -326,8 +326,7 @@ public class GameManager : MonoBehaviour
 
 		for(;;)
 		{
-			string str = endText.text;
-			str = errorStr.Substring(0, length);
+			string str = errorStr.Substring(0, length);
 			endText.text = str;
 
 			if(str.Length == errorStr.Length)
@@ -346,8 +345,7 @@ public class GameManager : MonoBehaviour
 
 		for(;;)
 		{
-			string str = endText.text;
-			str = finalText.Substring(0, length);
+			string str = finalText.Substring(0, length);
 			endText.text = str;
 
 			if(str.Length == finalText.Length)

@@ -197,8 +197,6 @@ public class testAddForce : MonoBehaviour
 
         Debug.Log("position:" + collision.transform.position);
 
-        float result = Vector2.Angle(collision.contacts[0].point, collision.contacts[0].normal);
-
         Debug.Log("Changed center");
         if (collision.gameObject.tag == "BallGameDownTrigger")
         {
