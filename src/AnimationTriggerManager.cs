@@ -305,27 +305,27 @@ public class AnimationTriggerManager : MonoBehaviour {
 		//== Level 06 New ==
 
 		level6NewObjects.firstSpikeVerticalFollowSpike.Stop ();
-		level6NewObjects.firstSpikeVerticalFollowSpike.transform.localScale = new Vector3 (1, 1, 1);
+		level6NewObjects.firstSpikeVerticalFollowSpike.transform.localScale = Vector3.one;
 		level6NewObjects.firstSpikeVerticalFollowTrigger.SetActive (true);
 
 		level6NewObjects.secondSpikeVerticalFollow.Stop ();
-		level6NewObjects.secondSpikeVerticalFollow.transform.localScale = new Vector3 (1, 1, 1);
+		level6NewObjects.secondSpikeVerticalFollow.transform.localScale = Vector3.one;
 		level6NewObjects.secondSpikeVerticalFollowTrigger.SetActive (true);
 
 		level6NewObjects.thirdSpikeVerticalFollow.Stop ();
-		level6NewObjects.thirdSpikeVerticalFollow.transform.localScale = new Vector3 (1, 1, 1);
+		level6NewObjects.thirdSpikeVerticalFollow.transform.localScale = Vector3.one;
 		level6NewObjects.thirdSpikeVerticalFollowTrigger.SetActive (true);
 
 		level6NewObjects.fourthSpikeVerticalFollow.Stop ();
-		level6NewObjects.fourthSpikeVerticalFollow.transform.localScale = new Vector3 (1, 1, 1);
+		level6NewObjects.fourthSpikeVerticalFollow.transform.localScale = Vector3.one;
 		level6NewObjects.fourthSpikeVerticalFollowTrigger.SetActive (true);
 
 		level6NewObjects.fifthSpikeVerticalFollow.Stop ();
-		level6NewObjects.fifthSpikeVerticalFollow.transform.localScale = new Vector3 (1, 1, 1);
+		level6NewObjects.fifthSpikeVerticalFollow.transform.localScale = Vector3.one;
 		level6NewObjects.fifthSpikeVerticalFollowTrigger.SetActive (true);
 
 		level6NewObjects.SixthSpikeVerticalFollow.Stop ();
-		level6NewObjects.SixthSpikeVerticalFollow.transform.localScale = new Vector3 (1, 1, 1);
+		level6NewObjects.SixthSpikeVerticalFollow.transform.localScale = Vector3.one;
 		level6NewObjects.SixthSpikeVerticalFollowTrigger.SetActive (true);
 
 

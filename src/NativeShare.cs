@@ -71,7 +71,7 @@ public class NativeShare : MonoBehaviour
         byte[] bytes = _screenShot.EncodeToPNG();
         System.IO.File.WriteAllBytes(screenShotPath, bytes);
 
-        Sprite tempSprite = Sprite.Create(_screenShot, new Rect(0, 0, resWidth, resHeight), new Vector2(0, 0));
+        Sprite tempSprite = Sprite.Create(_screenShot, new Rect(0, 0, resWidth, resHeight), Vector2.zero);
         imagePath = screenShotPath;
         ShareImage();
         Destroy(tempSprite);
