@@ -39,6 +39,12 @@ public abstract class GameTest : IDisposable
 	/// <summary>Runs into an obstacle and waits past the restart (or the game over screen).</summary>
 	protected static void Die() => Do("trigger Character Spike Obstacle", "wait 1.2");
 
+	protected static void LoseAllLives(int lives)
+	{
+		for (int i = 0; i < lives; i++)
+			Die();
+	}
+
 	protected static PlayerManager Player => GameManager.instance.player.GetComponent<PlayerManager>();
 	protected static Rigidbody2D Body => GameManager.instance.player.GetComponent<Rigidbody2D>();
 }

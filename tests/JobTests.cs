@@ -152,8 +152,7 @@ public class JobTests : GameTest
 	public void OutOfLives_ShowsGameOverWithOneContinueOffer()
 	{
 		Play();
-		for (int i = 0; i < 10; i++)
-			Die();
+		LoseAllLives(10);
 		Assert.Equal(0, LivesManager.instance.currentLives);
 		Assert.Equal("True", Show("GameOverScreen.activeSelf"));
 		Assert.Equal("True", Show("ContinueButton.activeSelf"));
@@ -168,8 +167,7 @@ public class JobTests : GameTest
 	public void ContinueByAd_RefillsLivesAndResetsTheLevel()
 	{
 		Play("classic", 2);
-		for (int i = 0; i < 10; i++)
-			Die();
+		LoseAllLives(10);
 		Do("call UIManager.ContinueByWatchingAd");
 		Assert.Equal("True", Show("LoadingScreen.activeSelf"));
 		Do("wait 1.1");
@@ -185,8 +183,7 @@ public class JobTests : GameTest
 	public void BackToMenu_ReloadsTheSceneWithTimeRunningAndStatsKept()
 	{
 		Play("classic", 3);
-		for (int i = 0; i < 10; i++)
-			Die();
+		LoseAllLives(10);
 		Do("call UIManager.ClickOnPauseButton", "call UIManager.ReloadGame");
 		Assert.True(Printed("SceneManager.LoadScene(0)"));
 		Assert.Equal(1f, Time.timeScale);

@@ -169,7 +169,7 @@ public class LevelTests : GameTest
 	public void PaddleLevel_RideFireBreakBricksLeaveAndRestore()
 	{
 		Play("classic", 4);
-		GameObject paddle = GameManager.instance.player.GetComponent<PlayerManager>().pongPlatform;
+		GameObject paddle = Player.pongPlatform;
 		Do("trigger Character PongJoystick");
 		Assert.Equal(paddle.transform, GameManager.instance.player.parent);
 		Assert.True(AnimationTriggerManager.instance.w1Level5Objects.brickThatBlocksEntranceAnim.isPlaying);
@@ -183,7 +183,7 @@ public class LevelTests : GameTest
 		Assert.False(GameObject.Find("Brick3").GetComponent<SpriteRenderer>().enabled);
 		Assert.True(AnimationTriggerManager.instance.w1Level5Objects.redLaser.spikesFromTop.isPlaying);
 		Do("call PlayerManager.JumpButtonDown");
-		Assert.Equal(GameManager.instance.player.GetComponent<PlayerManager>().realParent, GameManager.instance.player.parent);
+		Assert.Equal(Player.realParent, GameManager.instance.player.parent);
 		Assert.Equal(LayerMask.NameToLayer("DoesntCollideWithPlayer"), paddle.layer);
 		Do("collide Character PongBall(Clone)", "wait 1");
 		Assert.Equal(9, LivesManager.instance.currentLives);

@@ -7,12 +7,6 @@ using Xunit;
 /// store, the rewarded ad and the back key.</summary>
 public class RuleTests : GameTest
 {
-	static void LoseAllLives(int lives)
-	{
-		for (int i = 0; i < lives; i++)
-			Die();
-	}
-
 	[Fact]
 	public void Continue_IsOfferedOncePerScene()
 	{
